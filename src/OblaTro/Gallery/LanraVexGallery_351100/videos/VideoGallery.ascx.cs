@@ -865,7 +865,6 @@ namespace LanraVex.Modules.LanraVexGallery
                     {
                         moduleSettings.QueryString = "ArticleID";
                     }
-                    moduleSettings.DisplayType = "Gallery";
                     if (Request.QueryString[moduleSettings.QueryString] != null)
                     {
                         GridView gv = new GridView();
