@@ -26,6 +26,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title>LanraVexGallery</title>
 </head>
 <body>

@@ -28,17 +28,22 @@ namespace LanraVex.Modules.LanraVexGallery.Tests
             ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(Root, "example", "start"));
             start.Environment["PORT"] = "18080";
             site = Process.Start(start);
-            for (int i = 0; ; i++)
+            for (int i = 0; !Answers(); i++)
             {
-                try
-                {
-                    Get("Default.aspx");
-                    return;
-                }
-                catch (HttpRequestException) when (i < 120)
-                {
-                    Thread.Sleep(1000);
-                }
+                Assert.True(i < 120, "the example site did not start");
+                Thread.Sleep(1000);
+            }
+        }
+
+        private bool Answers()
+        {
+            try
+            {
+                return client.GetAsync("Default.aspx").Result.IsSuccessStatusCode;
+            }
+            catch (AggregateException)
+            {
+                return false;
             }
         }
 
