@@ -14,7 +14,7 @@
                         <asp:Label ID="mediaDescription" runat="server" CssClass="VGMediaDescription" Visible='<%# DescriptionToDisplay(Eval("Description")) %>' Text='<%# ShowDescription(Eval("Description")) %>' />
                     </asp:PlaceHolder>
                     <asp:PlaceHolder runat="server" Visible='<%# ToDisplayVideo2Flow("Video", Eval("MediaType"), Eval("Info"), Eval("FileName"), "youtube") || ToDisplayVideo2Flow("Video", Eval("MediaType"), Eval("Info"), Eval("FileName"), "flv") %>'>
-                        <asp:PlaceHolder runat="server" Visible='<%# moduleSettings.UseFlowPlayer == "True" %>'>
+                        <asp:PlaceHolder runat="server" Visible='<%# ToDisplayVideo2Flow("Video", Eval("MediaType"), Eval("Info"), Eval("FileName"), "youtube") %>'>
                             <video class="VGFlowPlayer" src="<%# GetFlowFileName(Eval("FileName")) %>" width="100%" height="<%# VGheightForced %>" <%# AllowFullscren2 %>></video>
                             <script type="text/javascript">
                                 (function (clip, cfg) {
@@ -25,7 +25,7 @@
                                 })(document.currentScript.previousElementSibling, { <%# GetFlowPoster(GetThumbPath(Eval("ThumbUrl"))) %><%# PlayOnLoad %>, <%# moduleSettings.InfoButton %> });
                             </script>
                         </asp:PlaceHolder>
-                        <asp:PlaceHolder runat="server" Visible='<%# moduleSettings.UseFlowPlayer != "True" %>'>
+                        <asp:PlaceHolder runat="server" Visible='<%# ToDisplayVideo2Flow("Video", Eval("MediaType"), Eval("Info"), Eval("FileName"), "flv") %>'>
                             <video class="VGPlayer" src="<%# GetFlowFileName(Eval("FileName")) %>" width="100%" height="<%# VGheightForced %>" controls></video>
                         </asp:PlaceHolder>
                         <asp:Label ID="mediaTitle2" runat="server" CssClass="VGMediaTitle" Visible='<%# TitleToDisplay(Eval("Title")) %>' Text='<%# ShowTitle(Eval("Title")) %>' />
