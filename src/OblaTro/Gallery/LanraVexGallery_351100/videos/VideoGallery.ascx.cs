@@ -257,7 +257,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("width") + 6);//gets width
+                returnData = vCode.Substring(vCode.IndexOf("width") + 7);//gets width
                 if (returnData.Contains("\""))
                 {
                     returnData = returnData.Substring(0, returnData.IndexOf("\""));
@@ -274,7 +274,11 @@ namespace LanraVex.Modules.LanraVexGallery
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("height") + 7);//gets height
+                returnData = vCode.Substring(vCode.IndexOf("height") + 8);//gets height
+                if (returnData.Contains("\""))
+                {
+                    returnData = returnData.Substring(0, returnData.IndexOf("\""));
+                }
             }
             return returnData;
         }
@@ -288,7 +292,11 @@ namespace LanraVex.Modules.LanraVexGallery
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("height") + 7);//gets height
+                returnData = vCode.Substring(vCode.IndexOf("height") + 8);//gets height
+                if (returnData.Contains("\""))
+                {
+                    returnData = returnData.Substring(0, returnData.IndexOf("\""));
+                }
                 returnData = (int.Parse(returnData) - 25).ToString();
             }
 
@@ -430,7 +438,11 @@ namespace LanraVex.Modules.LanraVexGallery
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("height") + 7);//gets height
+                returnData = vCode.Substring(vCode.IndexOf("height") + 8);//gets height
+                if (returnData.Contains("\""))
+                {
+                    returnData = returnData.Substring(0, returnData.IndexOf("\""));
+                }
             }
 
             return returnData;
@@ -474,7 +486,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("width") + 6);//gets width
+                returnData = vCode.Substring(vCode.IndexOf("width") + 7);//gets width
                 if (returnData.Contains("\""))
                 {
                     returnData = returnData.Substring(0, returnData.IndexOf("\""));
