@@ -72,14 +72,14 @@ namespace LanraVex.Modules.LanraVexGallery
         {
             string UrlParameters = "";
 
-            foreach (string LkS in Request.QueryString.Keys)
+            foreach (string queryKey in Request.QueryString.Keys)
             {
-                if (LkS != null)
-                    if (!StringHelpers.IsXSSAttack(LkS) && LkS.ToLowerInvariant() != "home" && LkS.ToLowerInvariant() != "tabid" && LkS.ToLowerInvariant() != "def" && LkS.ToLowerInvariant() != "tabname" && LkS.ToLowerInvariant() != "language")
+                if (queryKey != null)
+                    if (!StringHelpers.IsXSSAttack(queryKey) && queryKey.ToLowerInvariant() != "home" && queryKey.ToLowerInvariant() != "tabid" && queryKey.ToLowerInvariant() != "def" && queryKey.ToLowerInvariant() != "tabname" && queryKey.ToLowerInvariant() != "language")
                     {
-                        string Val = Request.QueryString[LkS];
-                        if (!StringHelpers.IsXSSAttack(Val))
-                            UrlParameters = UrlParameters + HttpUtility.UrlEncode(LkS) + "=" + HttpUtility.UrlEncode(Val) + "&";
+                        string queryValue = Request.QueryString[queryKey];
+                        if (!StringHelpers.IsXSSAttack(queryValue))
+                            UrlParameters = UrlParameters + HttpUtility.UrlEncode(queryKey) + "=" + HttpUtility.UrlEncode(queryValue) + "&";
                     }
             }
             int picID = System.Convert.ToInt32(oPictureID);
