@@ -114,13 +114,11 @@ namespace LanraVex.Modules.LanraVexGallery
             string returnString = "";
             if (moduleSettings.SocialSharingButtons == "True")
             {
-                int picID = System.Convert.ToInt32(oPictureID);
-
                 returnString = "<div class=\"g-plusone\" data-size=\"medium\" data-href=\"REP_MEDIAURL\"></div>";
 
                 string backURL = GetMediaURLBackLink(oPictureID);
                 string mediaURL = HttpUtility.HtmlAttributeEncode(backURL);
-                returnString = returnString.Replace("REP_MEDIAURL", mediaURL); ;
+                returnString = returnString.Replace("REP_MEDIAURL", mediaURL);
             }
 
             return returnString;
@@ -131,13 +129,11 @@ namespace LanraVex.Modules.LanraVexGallery
             string returnString = "";
             if (moduleSettings.SocialSharingButtons == "True")
             {
-                int picID = System.Convert.ToInt32(oPictureID);
-
                 returnString = "<a href=\"https://twitter.com/share\" class=\"twitter-share-button\" data-url=\"REP_MEDIAURL\">Tweet</a>";
 
                 string backURL = GetMediaURLBackLink(oPictureID);
                 string mediaURL = HttpUtility.HtmlAttributeEncode(backURL);
-                returnString = returnString.Replace("REP_MEDIAURL", mediaURL); ;
+                returnString = returnString.Replace("REP_MEDIAURL", mediaURL);
             }
 
             return returnString;
@@ -218,7 +214,6 @@ namespace LanraVex.Modules.LanraVexGallery
             string returnData = "";
 
             string type = vidType.ToString();
-            string vCode = embedCode.ToString();
             string pHeight = GetVideoHeight(vidType, embedCode);
             string pWidth = GetVideoWidth(vidType, embedCode);
 
@@ -888,7 +883,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
                         if (gv.Rows.Count > 0)
                         {
-                            moduleSettings.GalleryID = gv.Rows[0].Cells[4].Text.ToString();
+                            moduleSettings.GalleryID = gv.Rows[0].Cells[4].Text;
 
                             moduleSettings.DisplayType = nodeList.SelectSingleNode("DisplayType").ChildNodes[0].Value.ToString();
 
@@ -1351,7 +1346,7 @@ namespace LanraVex.Modules.LanraVexGallery
             }
             catch (Exception exc)
             {
-                Response.Output.Write(exc.Message.ToString());
+                Response.Output.Write(exc.Message);
             }
         }
         protected void btnVGNext_Click(object sender, EventArgs e)
@@ -1370,7 +1365,7 @@ namespace LanraVex.Modules.LanraVexGallery
             }
             catch (Exception exc)
             {
-                Response.Output.Write(exc.Message.ToString());
+                Response.Output.Write(exc.Message);
             }
         }
         protected void gvVGalPagination_SelectedIndexChanged(object sender, EventArgs e)
@@ -1392,7 +1387,7 @@ namespace LanraVex.Modules.LanraVexGallery
             }
             catch (Exception exc)
             {
-                Response.Output.Write(exc.Message.ToString());
+                Response.Output.Write(exc.Message);
             }
         }
 
