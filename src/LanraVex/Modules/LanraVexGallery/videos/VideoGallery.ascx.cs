@@ -642,7 +642,7 @@ namespace LanraVex.Modules.LanraVexGallery
         /// Gets the size of the light box.
         /// </summary>
         /// <param name="info">The info.</param>
-        /// <param name="o">The o.</param>
+        /// <param name="embedCode">The embed code.</param>
         /// <returns></returns>
         protected string GetLightBoxSize(object info, object embedCode)
         {
