@@ -283,15 +283,10 @@ namespace LanraVex.Modules.LanraVexGallery
             string returnData = "";
 
             string type = vidType.ToString();
-            string vCode = embedCode.ToString();
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("height") + 8);//gets height
-                if (returnData.Contains("\""))
-                {
-                    returnData = returnData.Substring(0, returnData.IndexOf("\""));
-                }
+                returnData = GetVideoHeight(vidType, embedCode);
                 returnData = (int.Parse(returnData) - 25).ToString();
             }
 
@@ -429,15 +424,10 @@ namespace LanraVex.Modules.LanraVexGallery
             string returnData = "";
 
             string type = vidType.ToString();
-            string vCode = embedCode.ToString();
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("height") + 8);//gets height
-                if (returnData.Contains("\""))
-                {
-                    returnData = returnData.Substring(0, returnData.IndexOf("\""));
-                }
+                returnData = GetVideoHeight(vidType, embedCode);
             }
 
             return returnData;
@@ -477,15 +467,10 @@ namespace LanraVex.Modules.LanraVexGallery
             string returnData = "";
 
             string type = vidType.ToString();
-            string vCode = embedCode.ToString();
 
             if (type == "YouTube")
             {
-                returnData = vCode.Substring(vCode.IndexOf("width") + 7);//gets width
-                if (returnData.Contains("\""))
-                {
-                    returnData = returnData.Substring(0, returnData.IndexOf("\""));
-                }
+                returnData = GetVideoWidth(vidType, embedCode);
             }
             return returnData;
         }
